@@ -47,14 +47,16 @@ namespace PostInstall
 			Boolean			bAllUsers = false;
 			try
 			{
-				RegistryKey rk = Registry.CurrentUser.OpenSubKey(strKeyName);
-				// A missing key or value makes rk or strInstallType null, and the resulting
-				// exception is caught below, ending the run silently.
-				strInstallDir = rk.GetValue(strInstallDirValueName) as string;
-				string strInstallType = rk.GetValue(strInstallTypeValueName) as string;
-				// Only the exact string "1" selects the all-users Start menu; any other value
-				// installs for the current user.
-				bAllUsers = (0 == strInstallType.CompareTo("1"));
+				using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(strKeyName))
+				{
+					// A missing key or value makes rk or strInstallType null, and the resulting
+					// exception is caught below, ending the run silently.
+					strInstallDir = rk.GetValue(strInstallDirValueName) as string;
+					string strInstallType = rk.GetValue(strInstallTypeValueName) as string;
+					// Only the exact string "1" selects the all-users Start menu; any other value
+					// installs for the current user.
+					bAllUsers = (0 == strInstallType.CompareTo("1"));
+				}
 			}
 			catch
 			{
